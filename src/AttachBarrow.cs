@@ -78,7 +78,7 @@ public class AttachBarrow : MonoBehaviour {
 		BarrowCopy.SetActive (false);
 		camwork.distance = 20;
 		camwork.height = 10;
-		PlayerPrefs.SetInt ("Barrow", 0);
+		PlayerPrefs.SetInt ("Trolley", 0);
 	}
 
 	IEnumerator Enableboxcollider(){	

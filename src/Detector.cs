@@ -40,15 +40,14 @@ public class Detector : MonoBehaviour {
 		if (Other.tag == "Player" && PlayerPrefs.GetInt ("Missions") == 4 && once == true) {
 			SeedTypePanel.SetActive (true);
 
-			// GameComplete 0 locks corn and sunflower, 1 locks only sunflower, and 2 unlocks both.
-			// Other values leave the locks as they were.
+			// GameComplete 0 locks corn and sunflower, 1 locks only sunflower, and 2 or more unlocks both.
 			if (PlayerPrefs.GetInt ("GameComplete") == 0) {
 				CornLock.SetActive (true);
 				Sunflowerlock.SetActive (true);
 			} else if (PlayerPrefs.GetInt ("GameComplete") == 1) {
 				CornLock.SetActive (false);
 				Sunflowerlock.SetActive (true);
-			} else if (PlayerPrefs.GetInt ("GameComplete") == 2) {
+			} else if (PlayerPrefs.GetInt ("GameComplete") >= 2) {
 				CornLock.SetActive (false);
 				Sunflowerlock.SetActive (false);
 			}
@@ -64,7 +63,7 @@ public class Detector : MonoBehaviour {
 		StaticVariables.plow = true;
 	}
 
-	void OnTRiggerExit(Collider Other){
+	void OnTriggerExit(Collider Other){
 		this.PlowMachine.transform.Rotate (Vector3.back*6);
 
 	}

@@ -248,7 +248,7 @@ public class FuelManagement : MonoBehaviour
 
     public void QuaterRefill()
     {
-        // A FullAmount of 100 costs 25 here, but the tank only gains 20 points.
+        // A FullAmount of 100 costs 25 here, and the tank gains 25 points.
         if (PlayerPrefs.GetInt("Coins") >= FullAmount / 4)
         {
             PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - FullAmount / 4);
@@ -259,7 +259,7 @@ public class FuelManagement : MonoBehaviour
 
             if (PlayerPrefs.GetString("switchcar") == "false")
             {
-                PlayerPrefs.SetInt("Fuel", PlayerPrefs.GetInt("Fuel") + 20);
+                PlayerPrefs.SetInt("Fuel", PlayerPrefs.GetInt("Fuel") + 25);
                 Player.isKinematic = false;
                 if (PlayerPrefs.GetInt("Fuel") > 100)
                 {
@@ -268,7 +268,7 @@ public class FuelManagement : MonoBehaviour
             }
             else
             {
-                PlayerPrefs.SetInt("Fuel2", PlayerPrefs.GetInt("Fuel2") + 20);
+                PlayerPrefs.SetInt("Fuel2", PlayerPrefs.GetInt("Fuel2") + 25);
                 Player2.isKinematic = false;
                 if (PlayerPrefs.GetInt("Fuel2") > 100)
                 {

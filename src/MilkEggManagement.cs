@@ -253,7 +253,7 @@ public class MilkEggManagement : MonoBehaviour {
         meatproduced_pig.text = (PlayerPrefs.GetInt("count_pigbought") * 4).ToString();
         meatproduced_goat.text = (PlayerPrefs.GetInt("count_goatbought") * 2).ToString();
         eggproduced_specialchicken.text = (PlayerPrefs.GetInt("count_specialchickenbought") *6).ToString();
-        meatproduced_peacock.text = (PlayerPrefs.GetInt("count_peacockbought") *6).ToString();
+        meatproduced_peacock.text = (PlayerPrefs.GetInt("count_peacockbought") *2).ToString();
 
         Sell_chickenegg.text = "Sell " + (PlayerPrefs.GetInt("count_chickenbought") * 3).ToString();
         Sell_cowmilk.text = "Sell " + (PlayerPrefs.GetInt("count_cowbought") * 10 * 4).ToString();

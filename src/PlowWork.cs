@@ -175,8 +175,8 @@ public class PlowWork : MonoBehaviour {
     public void CornSelected()
     {
 
-        // Corn needs GameComplete to be exactly 1 and sunflower exactly 2.
-        if (PlayerPrefs.GetInt("GameComplete") == 1)
+        // Corn needs GameComplete 1 or more and sunflower 2 or more.
+        if (PlayerPrefs.GetInt("GameComplete") >= 1)
         {
             PlayerPrefs.SetString("Seed", "Corn");
             UpdateCash();
@@ -192,7 +192,7 @@ public class PlowWork : MonoBehaviour {
 
     public void SunflowerSelected()
     {
-        if(PlayerPrefs.GetInt("GameComplete") == 2)
+        if(PlayerPrefs.GetInt("GameComplete") >= 2)
         {
             PlayerPrefs.SetString("Seed", "Sunflower");
             UpdateCash();

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Raises the object once by 0.1 units on its first frame. SetOff only stops a rise that has not
-/// yet run.
+/// Raises the object by 0.1 units each frame until SetOff, delaytime seconds after Start.
 /// </summary>
 public class Growth : MonoBehaviour {    
     public int delaytime;
@@ -19,7 +18,6 @@ public class Growth : MonoBehaviour {
         if (trigger)
         {
             transform.position = new Vector3(transform.position.x, transform.position.y + 0.1f, transform.position.z);
-            trigger = false;
         }
 	}
 

@@ -255,9 +255,7 @@ namespace UnityStandardAssets.Utility
             if (PlayerPrefs.GetInt("Missions") == 0)
             {
                 Player.GetComponentInChildren<Rigidbody>().isKinematic = true;
-                // This index comes from the "Mission" key, not "Missions"; an index past the end
-                // of Mission throws.
-                Mission[PlayerPrefs.GetInt("Mission")].SetActive(true);               
+                Mission[PlayerPrefs.GetInt("Missions")].SetActive(true);               
                  Vegetationslider.SetActive(false);
             }
         }
@@ -330,7 +328,7 @@ namespace UnityStandardAssets.Utility
             {
                 Player2.GetComponentInChildren<Rigidbody>().isKinematic = true; ;
             }
-            Mission[PlayerPrefs.GetInt("Mission")].SetActive(true);
+            Mission[PlayerPrefs.GetInt("Missions")].SetActive(true);
         }
 
         /// <summary>
