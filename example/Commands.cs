@@ -1,5 +1,7 @@
 // The start: plays the game from typed commands, one a line on standard input, doing the engine's
 // part (button presses, triggers, time, keys and sticks), and prints what changed after each one.
+// Changes are compared with the state before the command, or with a scene as it was built when one
+// loads during the command.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,9 +21,26 @@ public static class Commands
     public static void Boot()
     {
         Scenes.Register();
+        Watch();
         Engine.Load("Canvas");
         Engine.Frame();
+        Report();
     }
+
+    static Dictionary<GameObject, Dictionary<string, string>> seen;
+    static Dictionary<string, object> prefs;
+    static string[] settings;
+
+    /// <summary>What the report compares with: the objects, PlayerPrefs and the engine-wide values.</summary>
+    static void Watch()
+    {
+        seen = Look();
+        prefs = new Dictionary<string, object>(PlayerPrefs.values);
+        settings = Settings();
+    }
+
+    /// <summary>Called by Scenes when a scene is built, before its Awake: the report compares with it.</summary>
+    internal static void Built() => seen = Look();
 
     public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
 
@@ -30,9 +49,8 @@ public static class Commands
         string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0 || w[0].StartsWith("#")) return;
         Console.WriteLine("> " + line.Trim());
-        var before = Look();
-        var prefs = new Dictionary<string, object>(PlayerPrefs.values);
-        int frames = 1;
+        Watch();
+        int frames = w[0] == "key" ? 0 : 1;
         if (w[0] == "click" && w.Length >= 3 && Find(w[1]) is GameObject target)
             target.SendMessage(w[2], Argument(target, w[2], w.Length > 3 ? w[3] : null));
         else if ((w[0] == "enter" || w[0] == "exit") && w.Length == 3)
@@ -49,7 +67,7 @@ public static class Commands
             return;
         }
         for (int i = 0; i < frames && !Engine.quit; i++) Engine.Frame();
-        Report(before, prefs);
+        Report();
     }
 
     /// <summary>A button's argument: the object of that name where the method takes a GameObject.</summary>
@@ -82,27 +100,66 @@ public static class Commands
         ? Engine.objects.Where(o => o.activeInHierarchy && o.name.StartsWith(name.TrimEnd('*'))).ToList()
         : new List<GameObject> { Find(name) ?? GameObject.FindGameObjectWithTag(name) };
 
-    static Dictionary<GameObject, (bool shown, string text, float? value)> Look() =>
-        Engine.objects.ToDictionary(o => o, o => (o.activeSelf, o.GetComponent<Text>()?.text, o.GetComponent<Slider>()?.value));
-
-    /// <summary>Prints objects shown or hidden, texts and slider values that changed (within one
-    /// scene), and PlayerPrefs keys that changed.</summary>
-    static void Report(Dictionary<GameObject, (bool shown, string text, float? value)> before, Dictionary<string, object> prefs)
+    /// <summary>Each object's state: shown, text and value, and the rest as the CHANGE it prints, by key.</summary>
+    static Dictionary<GameObject, Dictionary<string, string>> Look() => Engine.objects.ToDictionary(o => o, o =>
     {
-        if (Engine.objects.All(before.ContainsKey))
+        Vector3 p = o.transform.position, e = o.transform.rotation.eulerAngles;
+        var state = new Dictionary<string, string>
         {
-            var after = Look();
-            foreach (var shown in new[] { true, false })
-            {
-                var names = Engine.objects.Where(o => o.activeSelf == shown && before[o].shown != shown).Select(o => o.name).ToList();
-                if (names.Count > 0) Console.WriteLine((shown ? "shown: " : "hidden: ") + string.Join(", ", names.Take(8)) + (names.Count > 8 ? " and " + (names.Count - 8) + " more" : ""));
-            }
-            foreach (var o in Engine.objects)
-            {
-                if (before[o].text != after[o].text) Console.WriteLine(o.name + " text: " + after[o].text);
-                if (before[o].value != after[o].value) Console.WriteLine(o.name + " value: " + after[o].value);
-            }
+            ["shown"] = o.activeSelf.ToString(), ["text"] = o.GetComponent<Text>()?.text, ["value"] = o.GetComponent<Slider>()?.value.ToString(),
+            ["at"] = "at " + Format(p.x, p.y, p.z), ["turned"] = "turned " + Format(e.x, e.y, e.z),
+        };
+        var components = o.GetComponents<Component>();
+        for (int i = 0; i < components.Length; i++)
+        {
+            var c = components[i];
+            bool? enabled = c is Behaviour b ? b.enabled : c is Collider collider ? collider.enabled : c is Renderer renderer ? renderer.enabled : null;
+            if (enabled != null) state[i + " on"] = c.GetType().Name + (enabled == true ? " on" : " off");
+            if (c is Rigidbody body) state[i + " kinematic"] = body.isKinematic ? "kinematic" : "not kinematic";
+            if (c is RCC_CarControllerV3 car) state[i + " control"] = "canControl " + (car.canControl ? "true" : "false");
+            if (c is RCCCarCamera camera) state[i + " camera"] = "camera " + camera.distance.ToString(CultureInfo.InvariantCulture) + "/" + camera.height.ToString(CultureInfo.InvariantCulture);
+            if (c is Animation animation) state[i + " clip"] = "playing " + animation.playing;
+            if (c is Renderer r)
+                (state[i + " texture"], state[i + " offset"]) = ("texture " + r.material.mainTexture?.name, "texture offset " + Format(r.material.mainTextureOffset.x, r.material.mainTextureOffset.y));
+            if (c is AudioSource sound) state[i + " sound"] = sound.isPlaying ? "sound playing" : "sound stopped";
         }
+        return state;
+    });
+
+    /// <summary>(x, y, z) with one decimal.</summary>
+    static string Format(params float[] values) => "(" + string.Join(", ", values.Select(v => v.ToString("0.0", CultureInfo.InvariantCulture))) + ")";
+
+    static string[] Settings() => new[]
+    {
+        "Time.timeScale = " + Time.timeScale.ToString(CultureInfo.InvariantCulture),
+        "AudioListener.pause = " + (AudioListener.pause ? "true" : "false"),
+        "RCC_Settings useSteeringWheelForSteering = " + (RCC_Settings.Instance.useSteeringWheelForSteering ? "true" : "false")
+            + ", useAccelerometerForSteering = " + (RCC_Settings.Instance.useAccelerometerForSteering ? "true" : "false"),
+    };
+
+    /// <summary>Up to 8 names, then how many more.</summary>
+    static string Names(List<string> names) => string.Join(", ", names.Take(8)) + (names.Count > 8 ? " and " + (names.Count - 8) + " more" : "");
+
+    /// <summary>Prints objects shown or hidden, texts and slider values, the other changes of each
+    /// object (objects with the same change on one line), the engine-wide values and PlayerPrefs keys
+    /// that changed.</summary>
+    static void Report()
+    {
+        var after = Look();
+        var changes = new Dictionary<string, List<string>>();
+        var texts = new List<string>();
+        foreach (var o in Engine.objects.Where(seen.ContainsKey))
+            foreach (var pair in after[o].Where(pair => seen[o].TryGetValue(pair.Key, out var old) && old != pair.Value))
+            {
+                string change = pair.Key == "shown" ? (pair.Value == "True" ? "shown" : "hidden") : pair.Key == "text" || pair.Key == "value" ? null : pair.Value;
+                if (change != null) (changes.TryGetValue(change, out var names) ? names : changes[change] = new List<string>()).Add(o.name);
+                else texts.Add(o.name + " " + pair.Key + ": " + pair.Value);
+            }
+        foreach (var shown in new[] { "shown", "hidden" })
+            if (changes.Remove(shown, out var names)) Console.WriteLine(shown + ": " + Names(names));
+        texts.ForEach(Console.WriteLine);
+        foreach (var change in changes) Console.WriteLine(Names(change.Value) + ": " + change.Key);
+        foreach (var setting in Settings().Except(settings)) Console.WriteLine(setting);
         foreach (var pref in PlayerPrefs.values)
             if (!prefs.TryGetValue(pref.Key, out var old) || !old.Equals(pref.Value)) Console.WriteLine("PlayerPrefs " + pref.Key + " = " + pref.Value);
         foreach (var key in prefs.Keys.Except(PlayerPrefs.values.Keys)) Console.WriteLine("PlayerPrefs " + key + " deleted");

@@ -50,6 +50,7 @@ public static class Scenes
         named.Clear();
         scene();
         foreach (var script in Engine.objects.ToArray().SelectMany(o => o.GetComponents<MonoBehaviour>())) Wire(script);
+        Commands.Built();
     }
 
     static GameObject Make(string name, GameObject parent = null, string tag = "Untagged")

@@ -304,7 +304,8 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        string playing;
+        /// <summary>The clip last faded to; public for the start's report.</summary>
+        public string playing { get; private set; }
         public void CrossFade(string animation, float fadeLength) => playing = animation;
         public bool IsPlaying(string animation) => playing == animation;
     }

@@ -115,6 +115,22 @@ public class MissionTests : Play
     }
 
     [Fact]
+    public void ZDownAsATileIsPlowedFillsTheBarAndEndsThePlowing()
+    {
+        Farm(("Missions", 2), ("Plow", 1));
+        Run("click Detector Plow_btnclicked", "key Z", "enter Tile0 Plower");
+        Assert.Equal((90f, 3), (Get("Vegetationslider").GetComponent<Slider>().value, Pref("Missions")));
+    }
+
+    [Fact]
+    public void HOnTheFarmWipesTheSave()
+    {
+        Farm(("Missions", 4));
+        Run("key H", "wait 0.02");
+        Assert.Empty(PlayerPrefs.values);
+    }
+
+    [Fact]
     public void TheSeederHitchesOnMissionThreeAndUnattachClearsItsFlag()
     {
         Farm(("Missions", 3));
