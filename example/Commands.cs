@@ -106,7 +106,7 @@ public static class Commands
         Vector3 p = o.transform.position, e = o.transform.rotation.eulerAngles;
         var state = new Dictionary<string, string>
         {
-            ["shown"] = o.activeSelf.ToString(), ["text"] = o.GetComponent<Text>()?.text, ["value"] = o.GetComponent<Slider>()?.value.ToString(),
+            ["shown"] = o.activeSelf ? "shown" : "hidden", ["text"] = o.GetComponent<Text>()?.text, ["value"] = o.GetComponent<Slider>()?.value.ToString(),
             ["at"] = "at " + Format(p.x, p.y, p.z), ["turned"] = "turned " + Format(e.x, e.y, e.z),
         };
         var components = o.GetComponents<Component>();
@@ -120,7 +120,10 @@ public static class Commands
             if (c is RCCCarCamera camera) state[i + " camera"] = "camera " + camera.distance.ToString(CultureInfo.InvariantCulture) + "/" + camera.height.ToString(CultureInfo.InvariantCulture);
             if (c is Animation animation) state[i + " clip"] = "playing " + animation.playing;
             if (c is Renderer r)
-                (state[i + " texture"], state[i + " offset"]) = ("texture " + r.material.mainTexture?.name, "texture offset " + Format(r.material.mainTextureOffset.x, r.material.mainTextureOffset.y));
+            {
+                state[i + " texture"] = "texture " + r.material.mainTexture?.name;
+                state[i + " offset"] = "texture offset " + Format(r.material.mainTextureOffset.x, r.material.mainTextureOffset.y);
+            }
             if (c is AudioSource sound) state[i + " sound"] = sound.isPlaying ? "sound playing" : "sound stopped";
         }
         return state;
@@ -151,7 +154,7 @@ public static class Commands
         foreach (var o in Engine.objects.Where(seen.ContainsKey))
             foreach (var pair in after[o].Where(pair => seen[o].TryGetValue(pair.Key, out var old) && old != pair.Value))
             {
-                string change = pair.Key == "shown" ? (pair.Value == "True" ? "shown" : "hidden") : pair.Key == "text" || pair.Key == "value" ? null : pair.Value;
+                string change = pair.Key == "text" || pair.Key == "value" ? null : pair.Value;
                 if (change != null) (changes.TryGetValue(change, out var names) ? names : changes[change] = new List<string>()).Add(o.name);
                 else texts.Add(o.name + " " + pair.Key + ": " + pair.Value);
             }
