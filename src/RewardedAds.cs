@@ -27,6 +27,11 @@ public class RewardedAds : MonoBehaviour
         Admob.Instance().rewardedVideoEventHandler += onRewardedEvent;
     }
 
+    void OnDestroy()
+    {
+        Admob.Instance().rewardedVideoEventHandler -= onRewardedEvent;
+    }
+
     void onRewardedEvent(string eventName, string msg)
     {
         if (eventName == AdmobEvent.onRewarded)

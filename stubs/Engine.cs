@@ -40,7 +40,8 @@ namespace UnityEngine
 
         public static void Register(string sceneName, Action build) => builders[sceneName] = build;
 
-        /// <summary>The old scene's objects, coroutines and invokes go; the builder makes the new one.</summary>
+        /// <summary>The old scene's objects (OnDestroy where awoken), coroutines and invokes go; the
+        /// builder makes the new one.</summary>
         public static void Load(string sceneName)
         {
             pending = null;
@@ -49,6 +50,7 @@ namespace UnityEngine
                 Debug.Log("Scene '" + sceneName + "' couldn't be loaded");
                 return;
             }
+            foreach (var b in behaviours.Where(b => b.awoken).ToArray()) Send(b, "OnDestroy", null, out _);
             objects.Clear();
             behaviours.Clear();
             timers.Clear();

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,6 +27,7 @@ public class MenuTests : Play
     [Fact]
     public void RewardedVideosPayAHundredCoinsOncePerScene()
     {
+        Run("click MainMenu Play_btnPressed", "wait 1", "click PauseMenu Home", "wait 1");
         Run("click RewardedAds ViewVideoAd", "click RewardedAds ViewVideoAd", "click RewardedAds ViewVideoAd");
         Assert.Equal(300, Pref("Coins"));
         Assert.Equal("300", Get("Coins").GetComponent<Text>().text);
@@ -37,19 +36,9 @@ public class MenuTests : Play
     [Fact]
     public void SharingSendsTheSubjectAndTheStoreLink()
     {
-        var printed = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(printed);
-        try
-        {
-            Run("click Share shareText");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("android.intent.action.SEND text/plain", printed.ToString());
-        Assert.Matches(@"android\.intent\.extra\.SUBJECT=\w", printed.ToString());
-        Assert.Contains("android.intent.extra.TEXT=https://play.google.com/store/apps/details?id=", printed.ToString());
+        string printed = Printed("click Share shareText");
+        Assert.Contains("android.intent.action.SEND text/plain", printed);
+        Assert.Matches(@"android\.intent\.extra\.SUBJECT=\w", printed);
+        Assert.Contains("android.intent.extra.TEXT=https://play.google.com/store/apps/details?id=", printed);
     }
 }

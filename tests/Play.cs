@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +30,23 @@ public abstract class Play
     protected static void Run(params string[] lines)
     {
         foreach (var line in lines) Commands.Run(line);
+    }
+
+    /// <summary>What the commands print, the ads' lines among it.</summary>
+    protected static string Printed(params string[] lines)
+    {
+        var printed = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(printed);
+        try
+        {
+            Run(lines);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return printed.ToString();
     }
 
     protected static GameObject Get(string name) => Commands.Find(name);
