@@ -73,25 +73,25 @@ public class FuelManagement : MonoBehaviour
 
             Player.isKinematic = true;
 
-            if (PlayerPrefs.GetInt("ADSUNLOCK") != 1)
+            if (!once)
             {
-                if (!once)
+                if (PlayerPrefs.GetInt("ADSUNLOCK") != 1)
                 {
                     //Interstitial ad when player loose level
                     LanteVexADS.LevelFailedAD();
-
-                    FuelOverMenu.SetActive(true);
-                    ads_Camera.SetActive(true);
-
-                    //switching rcc back to screen space camera to keep it out of cam view
-                    rccCanvas.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
-
-                    //making ads player on
-                    ads.SetActive(true);
-
-                    once = true;
-                    StartCoroutine(FalseOnce());
                 }
+
+                FuelOverMenu.SetActive(true);
+                ads_Camera.SetActive(true);
+
+                //switching rcc back to screen space camera to keep it out of cam view
+                rccCanvas.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
+
+                //making ads player on
+                ads.SetActive(true);
+
+                once = true;
+                StartCoroutine(FalseOnce());
             }
         }
 
@@ -112,8 +112,12 @@ public class FuelManagement : MonoBehaviour
             //making ads player on
             ads.SetActive(true);
 
-            if (PlayerPrefs.GetInt("ADSUNLOCK") != 1)
+            if (PlayerPrefs.GetInt("ADSUNLOCK") != 1 && !once)
+            {
                 LanteVexADS.LevelFailedAD();
+                once = true;
+                StartCoroutine(FalseOnce());
+            }
         }
 
         if (PlayerPrefs.GetString("switchcar") == "false")
@@ -132,7 +136,7 @@ public class FuelManagement : MonoBehaviour
     void OnTriggerEnter(Collider Other)
     {
 
-        if (Other.tag == "Player" || Player2 && !isFuelDone)
+        if ((Other.tag == "Player" || Other.tag == "Player2") && !isFuelDone)
         {
             Player.isKinematic = true;
             // Pauses physics, Invoke and scaled waits until a purchase or the cross button sets
@@ -148,7 +152,7 @@ public class FuelManagement : MonoBehaviour
 
     void OnTriggerExit(Collider Other)
     {
-        if (Other.tag == "Player" || Player2)
+        if (Other.tag == "Player" || Other.tag == "Player2")
         {
             isFuelDone = false;
         }

@@ -305,9 +305,9 @@ public class PauseMenu : MonoBehaviour {
         }
 
        
-        // Flips "switchcar" between "false" and "true". Any other stored value, including unset,
-        // becomes "false". RescueCar and WheatSelected read this key.
-        if (PlayerPrefs.GetString("switchcar") == "false")
+        // "switchcar" becomes "true" while Player2 is driven and "false" while Player is.
+        // RescueCar and WheatSelected read this key.
+        if (Player2.GetComponentInChildren<RCC_CarControllerV3>().canControl)
         {
             PlayerPrefs.SetString("switchcar", "true");
         }

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,14 +26,36 @@ public class FarmTests : Play
         Assert.Equal(100, Pref("Fuel"));
     }
 
-    [Fact]
-    public void AnEmptyTankStopsTheTractorAndShowsTheFuelOverMenu()
+    [Theory, InlineData(0), InlineData(1)]
+    public void AnEmptyTankStopsTheTractorAndShowsTheFuelOverMenuWithAdsOrWithout(int adsUnlock)
     {
-        Farm(("Missions", 0), ("Fuel", 1));
+        Farm(("Missions", 0), ("Fuel", 1), ("ADSUNLOCK", adsUnlock));
         Run("click GameManager MissionObjective_done", "wait 2.1");
         Assert.Equal(0, Pref("Fuel"));
         Assert.True(Body("Tractor").isKinematic && Shown("FuelOverMenu"));
         Assert.Equal(RenderMode.ScreenSpaceCamera, Get("rccCanvas").GetComponent<Canvas>().renderMode);
+    }
+
+    [Fact]
+    public void TheHarvestersEmptyTankStopsItAndAsksForTheAdOnce()
+    {
+        Farm(("Missions", 5), ("Fuel2", 1));
+        string printed = Printed("click GameManager MissionObjective_done", "wait 3");
+        Assert.Equal(0, Pref("Fuel2"));
+        Assert.True(Body("Harvester").isKinematic);
+        Assert.Single(Regex.Matches(printed, "level failed"));
+    }
+
+    [Fact]
+    public void TheFuelStationOpensForEitherCarOnceAVisit()
+    {
+        Farm(("Missions", 0));
+        Run("click GameManager MissionObjective_done", "enter FuelStation Plow_copy");
+        Assert.True(Time.timeScale == 1 && !Shown("FuelSystem") && !Body("Tractor").isKinematic);
+        Run("enter FuelStation Player", "click FuelStation cross_btnclicked", "enter FuelStation Player");
+        Assert.Equal(1, Time.timeScale);
+        Run("exit FuelStation Player", "enter FuelStation Player2");
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]
@@ -139,6 +162,16 @@ public class FarmTests : Play
         Run("click PauseMenu RescueCar");
         Assert.Equal(50, Pref("Coins"));
         Assert.True(Shown("Shop"));
+    }
+
+    [Fact]
+    public void ARescueAfterASwitchMovesAndRefuelsTheDrivenCar()
+    {
+        PlayerPrefs.SetString("switchcar", "true");
+        Farm(("Missions", 6));
+        Run("click PauseMenu SwitchCars", "click PauseMenu RescueCar");
+        Assert.Equal(Get("EmergencyLanding").transform.position, Get("Harvester").transform.position);
+        Assert.Equal(("true", 50, 100), (PlayerPrefs.GetString("switchcar"), Pref("Fuel2"), Pref("Coins")));
     }
 
     [Fact]
