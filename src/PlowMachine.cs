@@ -30,8 +30,8 @@ public class PlowMachine : MonoBehaviour {
     private void OnTriggerEnter(Collider Other)
     {
         // In mission 0 the first hitch also advances Missions to 1, switches the path markers,
-        // freezes the player while the instruction shows and stores Plow = 1. Later hitches only
-        // swap models and the camera.
+        // freezes the player while the instruction shows and stores Plow = 1. Later hitches
+        // swap models and the camera and store Plow = 1.
         if(Other.tag == "Connector" && PlayerPrefs.GetInt("Missions") == 0)
         {
             if(PlayerPrefs.GetInt("Seeder") != 1 && PlayerPrefs.GetInt("Trolley") != 1)
@@ -61,6 +61,7 @@ public class PlowMachine : MonoBehaviour {
             camwork.distance = 27;
             camwork.height = 13;
             VegetationSlider.SetActive(true);
+            PlayerPrefs.SetInt("Plow", 1);
         }
     }
   

@@ -47,7 +47,7 @@ public class PlowWork : MonoBehaviour {
 	
 	void Update ()
     {
-        if(Vegetationslider.value > 85f)
+        if(Vegetationslider.value > 85f && afterplow)
         {
             GetComponentInChildren<Renderer>().material.mainTexture = AfterPlow;
             afterplow = false;

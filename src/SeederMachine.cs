@@ -26,8 +26,8 @@ public class SeederMachine : MonoBehaviour {
         if(Other.tag == "Connector" && PlayerPrefs.GetInt("Plow") != 1 && PlayerPrefs.GetInt("Trolley") != 1)
         {
             // In mission 3 the first hitch also advances Missions to 4, switches the path markers,
-            // freezes the player while the instruction shows and stores Seeder = 1. Later hitches
-            // only swap models and the camera.
+            // freezes the player while the instruction shows. Every hitch swaps models and the
+            // camera and stores Seeder = 1.
             if(PlayerPrefs.GetInt("Missions") == 3)
             {
                 GetComponentInParent<ProAboveDisplay>().enabled = false;
@@ -36,8 +36,8 @@ public class SeederMachine : MonoBehaviour {
                 PlayerPrefs.SetInt("Missions", 4);
                 player.isKinematic = true;
                 Instruction.SetActive(true);
-                PlayerPrefs.SetInt("Seeder", 1);
             }
+            PlayerPrefs.SetInt("Seeder", 1);
             gameObject.SetActive(false);
             OriginalSeederMachine.SetActive(true);
             Unattach_btn.SetActive(true);

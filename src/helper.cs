@@ -35,7 +35,7 @@ public class Helper : MonoBehaviour
 				} 
 				else 
 				{
-					transform.LookAt(Target.transform.position);
+					transform.LookAt(new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z));
 				}
 			}
 		}

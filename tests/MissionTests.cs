@@ -141,6 +141,8 @@ public class MissionTests : Play
         Run("click Seeder_copy Unattach_btnclicked");
         Assert.Equal(0, Pref("Seeder"));
         Assert.True(Shown("Seeder_copy") && !Shown("Seeder"));
+        Run("wait 8", "enter Seeder_copy Connector");
+        Assert.Equal(1, Pref("Seeder"));
     }
 
     [Fact]
@@ -149,6 +151,7 @@ public class MissionTests : Play
         Farm(("Missions", 4), ("Seeder", 1));
         Run("enter Detector Player", "click Tile0 WheatSelected", "enter Tile* Seeder");
         Assert.Equal((5, 275), (Pref("Missions"), Pref("Coins")));
+        Assert.Equal("AfterSeeding", Get("Tile0").GetComponent<Renderer>().material.mainTexture.name);
         Assert.Equal("Wheat", PlayerPrefs.GetString("Seed"));
         var stalk = Get("Wheat0").transform;
         Run("wait 58");
@@ -198,6 +201,7 @@ public class MissionTests : Play
         Assert.Equal(0, Pref("Trolley"));
         Run("enter PlowMachine Connector");
         Assert.True(Shown("Plow"));
+        Assert.Equal(1, Pref("Plow"));
     }
 
     [Fact]

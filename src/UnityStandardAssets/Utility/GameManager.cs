@@ -414,6 +414,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.DeleteAll();
             PlayerPrefs.SetInt("Coins", temp);
             PlayerPrefs.SetInt("GameComplete", temp_seed);
+            PlayerPrefs.SetString("switchcar", temp_switch);
             Player.GetComponentInChildren<Rigidbody>().isKinematic = false;
             StaticVariables.moneyincrease = false;
 
