@@ -26,6 +26,8 @@ public class FuelManagement : MonoBehaviour
     public GameObject rccCanvas;
 
     bool once;
+    // The second car's own ad guard, so its ad never holds back the first car's fuel-over menu.
+    bool onceFuel2;
     bool isFuelDone;
 
 
@@ -112,11 +114,10 @@ public class FuelManagement : MonoBehaviour
             //making ads player on
             ads.SetActive(true);
 
-            if (PlayerPrefs.GetInt("ADSUNLOCK") != 1 && !once)
+            if (PlayerPrefs.GetInt("ADSUNLOCK") != 1 && !onceFuel2)
             {
                 LanteVexADS.LevelFailedAD();
-                once = true;
-                StartCoroutine(FalseOnce());
+                onceFuel2 = true;
             }
         }
 
