@@ -405,9 +405,9 @@ namespace UnityStandardAssets.Utility
             Time.timeScale = 1;
         }
         /// <summary>
-        /// Wipes all saved data except coins and the completed count, then reloads the scene. The
-        /// lines after LoadScene still run this frame, because the load takes effect only at the
-        /// end of it.
+        /// Wipes all saved data except coins, the completed count and switchcar, then reloads the
+        /// scene. The lines after LoadScene still run this frame, because the load takes effect
+        /// only at the end of it.
         /// </summary>
         public void cross_btnclicked()
         {
