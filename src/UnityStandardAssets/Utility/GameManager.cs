@@ -51,8 +51,8 @@ namespace UnityStandardAssets.Utility
         GameObject Player;
         GameObject Player2;
         RCCCarCamera camwork;
-        int temp;
-        int temp_seed;
+        int temp_coins;
+        int temp_gamecomplete;
         string temp_switch;
         bool trigger=true;
         private RCCCarCamera cam;
@@ -292,10 +292,10 @@ namespace UnityStandardAssets.Utility
             {
                 PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") + 500));
                 Coins.text = PlayerPrefs.GetInt("Coins").ToString();
-                temp = PlayerPrefs.GetInt("Coins");
+                temp_coins = PlayerPrefs.GetInt("Coins");
                 // Coins, the next GameComplete value and the switchcar state are saved so
                 // cross_btnclicked can restore them after its DeleteAll.
-                temp_seed = (PlayerPrefs.GetInt("GameComplete") + 1);
+                temp_gamecomplete = (PlayerPrefs.GetInt("GameComplete") + 1);
                 temp_switch = PlayerPrefs.GetString("switchcar");
                 Taskcompletepanel.SetActive(true);
                 admob.Admob.Instance().removeBanner("defaultBanner");
@@ -412,8 +412,8 @@ namespace UnityStandardAssets.Utility
         public void cross_btnclicked()
         {
             PlayerPrefs.DeleteAll();
-            PlayerPrefs.SetInt("Coins", temp);
-            PlayerPrefs.SetInt("GameComplete", temp_seed);
+            PlayerPrefs.SetInt("Coins", temp_coins);
+            PlayerPrefs.SetInt("GameComplete", temp_gamecomplete);
             PlayerPrefs.SetString("switchcar", temp_switch);
             Player.GetComponentInChildren<Rigidbody>().isKinematic = false;
             StaticVariables.moneyincrease = false;
