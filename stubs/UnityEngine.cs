@@ -78,7 +78,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        Transform up;
+        Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
@@ -86,13 +86,13 @@ namespace UnityEngine
         /// <summary>Setting the parent keeps the world pose, as Unity does.</summary>
         public Transform parent
         {
-            get => up;
+            get => parentTransform;
             set
             {
                 Vector3 p = position;
                 Quaternion r = rotation;
-                up?.children.Remove(this);
-                up = value;
+                parentTransform?.children.Remove(this);
+                parentTransform = value;
                 value?.children.Add(this);
                 position = p;
                 rotation = r;
@@ -101,14 +101,14 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get => up == null ? localPosition : up.position + up.rotation * localPosition;
-            set => localPosition = up == null ? value : Quaternion.Inverse(up.rotation) * (value - up.position);
+            get => parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
+            set => localPosition = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
         }
 
         public Quaternion rotation
         {
-            get => up == null ? localRotation : up.rotation * localRotation;
-            set => localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value;
+            get => parentTransform == null ? localRotation : parentTransform.rotation * localRotation;
+            set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
         public Transform GetChild(int index) => children[index];
